@@ -1,0 +1,7 @@
+namespace Nova.DMLayer.Object.CabinetConstruction
+{
+    public class CabinetConstructionInfo
+    {
+        public ModuleInfo[] ModuleInfos { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Nova.DMLayer.Object.CabinetConstruction
+{
+    public class ModuleInfo
+    {
+        public ModuleGroupInfo[] ModuleGroupInfoArr { get; set; }
+    }
+}
