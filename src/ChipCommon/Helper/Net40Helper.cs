@@ -12,22 +12,22 @@ namespace ChipCommon.Helper
         /// </summary>
         public static Task Run(Action action)
         {
-            var task1 = new TaskCompletionSource<object>();
+            var completion = new TaskCompletionSource<object>();
             // A background thread does not keep the process alive at exit.
             new Thread(() =>
             {
                 try
                 {
                     action();
-                    task1.SetResult(null);
+                    completion.SetResult(null);
                 }
                 catch (Exception ex)
                 {
-                    task1.SetException(ex);
+                    completion.SetException(ex);
                 }
             })
             { IsBackground = true }.Start();
-            return task1.Task;
+            return completion.Task;
         }
     }
 }
