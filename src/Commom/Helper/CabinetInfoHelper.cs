@@ -45,7 +45,7 @@ namespace Commom.Helper
                         info.OriginalAddress = mapIndex + 1;
                         // Beyond the known modules, the lowest address not yet taken is used,
                         // which keeps addresses unique.
-                        info.CurrentAddress = infos.Count > i ? infos[i].ModuleGroupInfoArr[j].DataGroupInCabinet + 1 : totalAddress.Except(alreadExistAddress).ToList()[0]; ;
+                        info.CurrentAddress = infos.Count > i ? infos[i].ModuleGroupInfoArr[j].DataGroupInCabinet + 1 : totalAddress.Except(alreadExistAddress).ToList()[0];
                         info.IsShowAddress = true;
                         card.VarData.HubMappingInfos.Add(info);
                         alreadExistAddress.Add(info.CurrentAddress);
